@@ -26,6 +26,13 @@ namespace WaveGenerator
             // The DataReceived handler runs on a serial worker thread and writes text boxes and
             // radio buttons directly, so it depends on this check being off.
             CheckForIllegalCrossThreadCalls = false;    // 关闭跨线程安全检查
+            // Mono's SerialPort never raises DataReceived, so under Mono the port is polled.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                Timer pollTimer = new Timer(components) { Interval = 20 };
+                pollTimer.Tick += (s, e) => { if (serialPort.IsOpen && serialPort.BytesToRead > 0) serialPort_DataReceived(serialPort, null); };
+                pollTimer.Start();
+            }
         }
 
         // ================================ GUI响应函数 ================================
