@@ -23,8 +23,8 @@ namespace WaveGenerator
             InitializeComponent();
             //搜索可用的串口  
             SearchAndAddSerialToComboBox(cmbCOM);
-            // The DataReceived handler runs on a serial worker thread and writes text boxes and
-            // radio buttons directly, so it depends on this check being off.
+            // serialPort_DataReceived passes a call from the serial worker thread on to this
+            // form's thread before it touches any control.
             CheckForIllegalCrossThreadCalls = false;    // 关闭跨线程安全检查
             // Mono's SerialPort never raises DataReceived, so under Mono the port is polled.
             if (Type.GetType("Mono.Runtime") != null)
@@ -228,6 +228,13 @@ namespace WaveGenerator
         // 串口中断服务程序  
         private void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
+            // DataReceived runs on a serial worker thread; the frame is read and shown on the form's
+            // thread, by when the port may be closed or its bytes read by an earlier call.
+            if (InvokeRequired)
+            {
+                BeginInvoke((MethodInvoker)delegate { if (serialPort.IsOpen && serialPort.BytesToRead > 0) serialPort_DataReceived(sender, e); });
+                return;
+            }
             int readBufLen = serialPort.BytesToRead;
             byte[] readBuf = new byte[readBufLen];
 
@@ -343,8 +350,7 @@ namespace WaveGenerator
                 // 12.501, so (int)(x*10) gives 125 rather than 124. Parse errors are reported by
                 // the catch below.
                 float cur_Switch1_Frequency = float.Parse(this.edtSwitch1Frequency.Text) + 0.001f, cur_Switch2_Frequency = float.Parse(this.edtSwitch2Frequency.Text) + 0.001f, cur_Switch3_Frequency = float.Parse(this.edtSwitch3Frequency.Text) + 0.001f;
-                // Values below 0.02 are raised to 0.02, the smallest value the two-decimal form
-                // below can encode.
+                // Values below 0.02 are raised to 0.02.
                 if (cur_Switch1_Frequency < 0.02)
                     cur_Switch1_Frequency = 0.02f;
                 if (cur_Switch2_Frequency < 0.02)
@@ -354,10 +360,11 @@ namespace WaveGenerator
                 int SW1 = (int)cur_Switch1_Frequency, SW2 = (int)cur_Switch2_Frequency, SW3 = (int)cur_Switch3_Frequency;
                 int WaveNum = Convert.ToInt32(edtWaveNum.Text);
 
-                // With a decimal point, 10 and above keeps one decimal: "12.5" becomes
+                // With a decimal point, 10 to 99 keeps one decimal: "12.5" becomes
                 // '1','2','A','5'. Below 10 it keeps two: "3.25" becomes 3.251, which is sent as
-                // '3','A','2','5'.
-                if (this.edtSwitch1Frequency.Text.Contains("."))
+                // '3','A','2','5'. From 100 on there is no room for a decimal, so the integer form
+                // below sends "123.4" as "0123".
+                if (this.edtSwitch1Frequency.Text.Contains(".") && SW1 < 100)
                 {
                     if (SW1 >= 10)
                     {
@@ -386,7 +393,7 @@ namespace WaveGenerator
                     setcommand[4] = (byte)(SW1 % 10 + 0x30);
                 }
 
-                if (this.edtSwitch2Frequency.Text.Contains("."))
+                if (this.edtSwitch2Frequency.Text.Contains(".") && SW2 < 100)
                 {
                     if (SW2 >= 10)//为两位有效位数
                     {
@@ -413,7 +420,7 @@ namespace WaveGenerator
                     setcommand[8] = (byte)(SW2 % 10 + 0x30);
                 }
 
-                if (this.edtSwitch3Frequency.Text.Contains("."))
+                if (this.edtSwitch3Frequency.Text.Contains(".") && SW3 < 100)
                 {
                     if (SW3 >= 10)//为两位有效位数
                     {

@@ -81,10 +81,14 @@ namespace WaveGenerator.Tests
             return form;
         }
 
+        static SerialPort PortOf(MainForm form)
+        {
+            return (SerialPort)typeof(MainForm).GetField("serialPort", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
         static bool PortOpen(MainForm form)
         {
-            return ((SerialPort)typeof(MainForm).GetField("serialPort", BindingFlags.NonPublic | BindingFlags.Instance)
-                .GetValue(form)).IsOpen;
+            return PortOf(form).IsOpen;
         }
 
         [Fact]
@@ -175,11 +179,12 @@ namespace WaveGenerator.Tests
                 Assert.Equal("\x02" + "030012A53A25004211" + "0270\r\n", board.ReadFrame());
                 Assert.Equal(ReadRequest, board.ReadFrame());
 
-                SetFields(form, "0.01", "400", "500", "5");
+                // A fraction at 100 and above has no room for its decimal and goes as an integer.
+                SetFields(form, "0.01", "123.4", "500", "5");
                 Find<RadioButton>(form, "rbTrigger").Checked = true;
                 Find<RadioButton>(form, "rbB2T").Checked = true;
                 Assert.True(Click(form, "btnSetting"));
-                Assert.Equal("\x02" + "0A0204000500000500" + "0C20\r\n", board.ReadFrame());
+                Assert.Equal("\x02" + "0A0201230500000500" + "1433\r\n", board.ReadFrame());
                 Assert.Equal(ReadRequest, board.ReadFrame());
             }
         }
@@ -234,7 +239,18 @@ namespace WaveGenerator.Tests
                 board.ReadFrame();
                 Assert.Equal(ReadRequest, board.ReadFrame());
                 board.Send("\x03" + "030004000500100000" + "19A2\r\n");
+                // This time the reply comes as on Windows, where DataReceived runs on a serial worker
+                // thread: the fields must still be written on the form's own thread.
+                int writer = 0;
+                Find<TextBox>(form, "edtWaveNum").TextChanged += (s, e) => writer = Thread.CurrentThread.ManagedThreadId;
+                SerialPort port = PortOf(form);
+                SpinWait.SpinUntil(() => port.BytesToRead == 25, 3000);
+                Thread worker = new Thread(() => typeof(MainForm).GetMethod("serialPort_DataReceived", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { port, null }));
+                worker.Start();
+                worker.Join();
                 Pump(() => Fields(form)[3] != "", 3000);
+                Assert.Equal(Thread.CurrentThread.ManagedThreadId, writer);
                 Assert.Equal(new[] { "0300", "0400", "0500", "1000" }, Fields(form));
                 Assert.True(Checked(form, "rbTrigger") && Checked(form, "rbB2T"));
             }
