@@ -30,7 +30,7 @@ namespace WaveGenerator
             if (Type.GetType("Mono.Runtime") != null)
             {
                 Timer pollTimer = new Timer(components) { Interval = 20 };
-                pollTimer.Tick += (s, e) => { if (serialPort.IsOpen && serialPort.BytesToRead > 0) serialPort_DataReceived(serialPort, null); };
+                pollTimer.Tick += (s, e) => serialPort_DataReceived(serialPort, null);
                 pollTimer.Start();
             }
         }
@@ -229,12 +229,15 @@ namespace WaveGenerator
         private void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             // DataReceived runs on a serial worker thread; the frame is read and shown on the form's
-            // thread, by when the port may be closed or its bytes read by an earlier call.
+            // thread, by when the port may be closed or its bytes read by an earlier call. The Mono
+            // poll timer calls in every tick.
             if (InvokeRequired)
             {
-                BeginInvoke((MethodInvoker)delegate { if (serialPort.IsOpen && serialPort.BytesToRead > 0) serialPort_DataReceived(sender, e); });
+                BeginInvoke((MethodInvoker)delegate { serialPort_DataReceived(sender, e); });
                 return;
             }
+            if (!serialPort.IsOpen || serialPort.BytesToRead == 0)
+                return;
             int readBufLen = serialPort.BytesToRead;
             byte[] readBuf = new byte[readBufLen];
 
