@@ -110,54 +110,54 @@ namespace WaveGenerator
                 // remaining src bytes at zero.
                 if (i * 2 - 1 >= auchPkg.Length - 2)
                     break;
-                byte value1 = auchPkg[i * 2 - 1];
+                byte highDigit = auchPkg[i * 2 - 1];
                 // Treats 'A' to 'F' as 10 to 15. Anything below '0' passes through and is then
                 // masked to 4 bits.
-                if (value1 >= 0x41)
-                    value1 = (byte)(value1 - 0x41 + 0xa);
-                else if (value1 >= 0x30)
-                    value1 -= 0x30;
+                if (highDigit >= 0x41)
+                    highDigit = (byte)(highDigit - 0x41 + 0xa);
+                else if (highDigit >= 0x30)
+                    highDigit -= 0x30;
 
                 if (i * 2 >= auchPkg.Length - 2)
                     break;
-                byte value2 = auchPkg[i * 2];
-                if (value2 >= 0x41)
-                    value2 = (byte)(value2 - 0x41 + 0xa);
-                else if (value2 >= 0x30)
-                    value2 -= 0x30;
+                byte lowDigit = auchPkg[i * 2];
+                if (lowDigit >= 0x41)
+                    lowDigit = (byte)(lowDigit - 0x41 + 0xa);
+                else if (lowDigit >= 0x30)
+                    lowDigit -= 0x30;
 
-                src[i] = (byte)(((value1 & 0xf) << 4) | (value2 & 0xf));
+                src[i] = (byte)(((highDigit & 0xf) << 4) | (lowDigit & 0xf));
             }
             ushort crc = GetCRC16(src, 10);
-            byte value = (byte)((crc >> 8) & 0xff);
-            byte value3 = (byte)(crc & 0xff);
-            byte value4 = (byte)(value3 >> 4);
-            byte value5 = (byte)(value3 & 0xf);
-            byte value6 = (byte)(value >> 4);
-            byte value7 = (byte)(value & 0xf);
-            if (value4 > 9)
-                value4 = (byte)(value4 - 0xa + 0x41);
+            byte crcHigh = (byte)((crc >> 8) & 0xff);
+            byte crcLow = (byte)(crc & 0xff);
+            byte crcDigit1 = (byte)(crcLow >> 4);
+            byte crcDigit2 = (byte)(crcLow & 0xf);
+            byte crcDigit3 = (byte)(crcHigh >> 4);
+            byte crcDigit4 = (byte)(crcHigh & 0xf);
+            if (crcDigit1 > 9)
+                crcDigit1 = (byte)(crcDigit1 - 0xa + 0x41);
             else
-                value4 += 0x30;
-            if (value5 > 9)
-                value5 = (byte)(value5 - 0xa + 0x41);
+                crcDigit1 += 0x30;
+            if (crcDigit2 > 9)
+                crcDigit2 = (byte)(crcDigit2 - 0xa + 0x41);
             else
-                value5 += 0x30;
-            if (value6 > 9)
-                value6 = (byte)(value6 - 0xa + 0x41);
+                crcDigit2 += 0x30;
+            if (crcDigit3 > 9)
+                crcDigit3 = (byte)(crcDigit3 - 0xa + 0x41);
             else
-                value6 += 0x30;
-            if (value7 > 9)
-                value7 = (byte)(value7 - 0xa + 0x41);
+                crcDigit3 += 0x30;
+            if (crcDigit4 > 9)
+                crcDigit4 = (byte)(crcDigit4 - 0xa + 0x41);
             else
-                value7 += 0x30;
+                crcDigit4 += 0x30;
 
             // Writes the four CRC characters at indices 19 to 22: the low byte of crc first, each
             // high nibble before its low nibble, in upper-case hex.
-            auchPkg[auchPkg.Length - 2 - 4] = value4;
-            auchPkg[auchPkg.Length - 2 - 3] = value5;
-            auchPkg[auchPkg.Length - 2 - 2] = value6;
-            auchPkg[auchPkg.Length - 2 - 1] = value7;
+            auchPkg[auchPkg.Length - 2 - 4] = crcDigit1;
+            auchPkg[auchPkg.Length - 2 - 3] = crcDigit2;
+            auchPkg[auchPkg.Length - 2 - 2] = crcDigit3;
+            auchPkg[auchPkg.Length - 2 - 1] = crcDigit4;
         }
 
         // 开启通信  
@@ -306,26 +306,26 @@ namespace WaveGenerator
             {
                 if (i * 2 - 1 >= nLen - 2)
                     break;
-                byte value1 = auchPkg[i * 2 - 1];
-                if (value1 >= 0x41)
-                    value1 = (byte)(value1 - 0x41 + 0xa);
-                else if (value1 >= 0x30)
-                    value1 -= 0x30;
+                byte highDigit = auchPkg[i * 2 - 1];
+                if (highDigit >= 0x41)
+                    highDigit = (byte)(highDigit - 0x41 + 0xa);
+                else if (highDigit >= 0x30)
+                    highDigit -= 0x30;
 
                 if (i * 2 >= nLen - 2)
                     break;
-                byte value2 = auchPkg[i * 2];
-                if (value2 >= 0x41)
-                    value2 = (byte)(value2 - 0x41 + 0xa);
-                else if (value2 >= 0x30)
-                    value2 -= 0x30;
+                byte lowDigit = auchPkg[i * 2];
+                if (lowDigit >= 0x41)
+                    lowDigit = (byte)(lowDigit - 0x41 + 0xa);
+                else if (lowDigit >= 0x30)
+                    lowDigit -= 0x30;
 
-                src[i] = (byte)(((value1 & 0xf) << 4) | (value2 & 0xf));
+                src[i] = (byte)(((highDigit & 0xf) << 4) | (lowDigit & 0xf));
             }
             ushort crc = GetCRC16(src, 10);
-            byte byte1 = (byte)((crc >> 8) & 0xff);
-            byte byte2 = (byte)(crc & 0xff);
-            if ((byte1 == src[11]) && (byte2 == src[10]))
+            byte crcHigh = (byte)((crc >> 8) & 0xff);
+            byte crcLow = (byte)(crc & 0xff);
+            if ((crcHigh == src[11]) && (crcLow == src[10]))
                 bRet = true;
             return bRet;
         }
