@@ -299,7 +299,6 @@ namespace WaveGenerator
         /// </summary>
         private bool VerifyCrc(byte[] auchPkg, int nLen)
         {
-            bool bRet = false;
             byte[] src = new byte[12];
             src[0] = auchPkg[0];
             for (int i = 1; i < 12; i++)
@@ -325,9 +324,7 @@ namespace WaveGenerator
             ushort crc = GetCRC16(src, 10);
             byte crcHigh = (byte)((crc >> 8) & 0xff);
             byte crcLow = (byte)(crc & 0xff);
-            if ((crcHigh == src[11]) && (crcLow == src[10]))
-                bRet = true;
-            return bRet;
+            return (crcHigh == src[11]) && (crcLow == src[10]);
         }
 
         /// <summary>
