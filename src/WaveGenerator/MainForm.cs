@@ -8,10 +8,10 @@ namespace WaveGenerator
 {
     public partial class MainForm : Form
     {
+        List<byte> buffer = new List<byte>();
         /// <summary>
         /// Receive state: bytes accumulate here until a CR LF pair ends a frame.
         /// </summary>
-        List<byte> buffer = new List<byte>();
         private byte[] m_auchBuff = new byte[80];
         /// <summary>
         /// Next write index into m_auchBuff; it is reset to 0 after each complete frame and on
